@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class MouseLook : MonoBehaviour 
+{
+	void Start () 
+	{
+	
+	}
+
+	void Update () 
+	{
+		if(Input.touchCount >= 1)
+		{
+
+		}
+	}
+}

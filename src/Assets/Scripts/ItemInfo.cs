@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ItemInfo : MonoBehaviour {
+
+	public string itemName;
+	public string itemDescriptions;
+	public int itemPrice;
+}

@@ -1,0 +1,11 @@
+enum GameState
+{
+    Invalid,
+    Started,
+    PlayerBusted,
+    Resolving,
+    DealerWins,
+    PlayerWins,
+    NobodyWins,
+    Surrender
+}
