@@ -302,6 +302,8 @@ public class GameController : MonoBehaviour {
 		int ht = 0;
 		firstTurn = false;
 		doubleDown = false;
+		dealerCard = 0;
+		dealerBackCardUp = false;
 		NewSuffle();
 		if(m_state == GameState.NobodyWins){
 			txtMessages.text = "Nobody wins.";
@@ -385,8 +387,6 @@ public class GameController : MonoBehaviour {
 			while (true){
 				int d = GetDealerScore();
 				if( TryFinalize(playerScore, d) ){
-					dealerCard = 0;
-					dealerBackCardUp = false;
 					FinalizeGame();			
 					break;
 				}else if(!dealerBackCardUp){

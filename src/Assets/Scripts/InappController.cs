@@ -69,11 +69,11 @@ public class InappController : MonoBehaviour {
 	}
 
 	public void GoogleRanking(){
-		DTTools.GameServices.ToAchievements();
+		DTTools.GameServices.ToLeaderboard();
 	}
 
 	public void GoogleAchievements(){
-		DTTools.GameServices.ToLeaderboard();
+		DTTools.GameServices.ToAchievements();
 	}
 
 	public void ShowRewarded() {

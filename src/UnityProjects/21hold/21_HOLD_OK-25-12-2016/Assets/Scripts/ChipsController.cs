@@ -63,7 +63,7 @@ public class ChipsController : MonoBehaviour {
 			}
 
 			if (idChips >= 1000) {
-				GameServices.UnlockAchievement ("ACHIEVEMENT_ID_BET_500");
+				GameServices.UnlockAchievement ("ACHIEVEMENT_ID_BET_1000");
 			}
 
 			if (idChips >= 5000) {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using SyvoTro;
+using DTTools;
 
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
