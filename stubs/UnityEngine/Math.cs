@@ -19,7 +19,6 @@ namespace UnityEngine {
 		public static Vector3 operator +(Vector3 a, Vector3 b){ return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b){ return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator *(Vector3 a, float d){ return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator *(float d, Vector3 a){ return a * d; }
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t){ return a + (b - a) * Mathf.Clamp(t, 0, 1); }
 		public override string ToString(){ return string.Format(CultureInfo.InvariantCulture, "({0:0.0}, {1:0.0}, {2:0.0})", x, y, z); }
 	}
@@ -61,8 +60,8 @@ namespace UnityEngine {
 	}
 
 	public struct Color {
-		public float r, g, b, a;
-		public Color(float r, float g, float b){ this.r = r; this.g = g; this.b = b; a = 1; }
+		public float r, g, b;
+		public Color(float r, float g, float b){ this.r = r; this.g = g; this.b = b; }
 	}
 
 	public static class Mathf {
