@@ -12,6 +12,10 @@ public class TableTests : GameTest {
 		Assert.Equal(new[] { "1000", "0", "1" }, new[] { Game.txtChipsWithYou.text, Game.txtChipsInBets.text, Game.txtLevel.text });
 		Assert.Equal(new[] { true, true, true, false }, Chips.buttonChipList.Take(4).Select(b => b.activeSelf));
 		Assert.Equal(52, Find<DeckStandard>().PopCount());
+		DeckStandard unshuffled = new GameObject().AddComponent<DeckStandard>();
+		unshuffled.Initialize();
+		unshuffled.Reset();
+		Assert.NotEqual(unshuffled.pile.Select(c => c.Rank + c.Suit), Find<DeckStandard>().pile.Select(c => c.Rank + c.Suit));
 		Wait(3);
 		Assert.True(Logged("sound game_yourbet"));
 	}
