@@ -14,7 +14,7 @@ public class RulesTests : GameTest {
 		Game.OnButtonHit();
 		Assert.Equal("21", Game.txtPlayerScore.text);
 		Wait(1);
-		Assert.Empty(Cards.Where(c => c.transform.forward.y > 0.5f));
+		Assert.DoesNotContain(Cards, c => c.transform.forward.y > 0.5f);
 	}
 
 	// Player's two cards, the dealer's two, the dealer's draws; the message, then the bet and the balance left.

@@ -65,7 +65,7 @@ public class TableTests : GameTest {
 		Deal(100, 10, 9, 10, 8);
 		Game.OnButtonStop();
 		Wait(1);
-		Assert.Empty(Cards.Where(c => c.transform.forward.y > 0.5f));
+		Assert.DoesNotContain(Cards, c => c.transform.forward.y > 0.5f);
 		Settle();
 		Assert.Equal("You win.", Game.txtMessages.text);
 		Assert.Equal(new[] { 200, 900 }, new[] { Bet, Money });
@@ -110,7 +110,7 @@ public class TableTests : GameTest {
 		Assert.Equal(new[] { 0, 949 }, new[] { Bet, Money });
 		Wait(2);
 		Deal(100, 10, 8, 10, 9);
-		Assert.Single(Cards.Where(c => c.transform.forward.y > 0.5f));
+		Assert.Single(Cards, c => c.transform.forward.y > 0.5f);
 		Stand();
 		Assert.Equal("Dealer Win.", Game.txtMessages.text);
 	}
