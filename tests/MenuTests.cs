@@ -100,9 +100,11 @@ public class MenuTests : GameTest {
 	public void SettingsAreKeptAndResetStartsAnew(){
 		SettingsController settings = Find<SettingsController>();
 		settings.sliderMusic.value = 0.3f;
+		settings.sliderSFX.value = 0.6f;
 		settings.CheckSettings();
 		Assert.Equal(0.3f, PlayerPrefs.GetFloat("music"));
-		Assert.Equal(0.3f, Find<SoundController>().GetComponent<AudioSource>().volume);
+		Assert.Equal(0.3f, Menu.GetComponent<AudioSource>().volume);
+		Assert.Equal(0.6f, Find<SoundController>().GetComponent<AudioSource>().volume);
 		settings.dropDecks.value = 1;
 		settings.CheckDecksInTable();
 		Play();

@@ -24,6 +24,7 @@ public class RulesTests : GameTest {
 	[InlineData(new[] { 1, 0, 5, 6, 10 }, "You win.", 250, 900)]
 	[InlineData(new[] { 10, 8, 10, 8 }, "Nobody wins.", 100, 900)]
 	[InlineData(new[] { 10, 9, 10, 7, 1 }, "You win.", 200, 900)]
+	[InlineData(new[] { 10, 7, 10, 7, 5 }, "Nobody wins.", 100, 900)]
 	public void HandOutcomesAndPayouts(int[] cards, string message, int bet, int money){
 		Play();
 		Deal(100, cards);
@@ -33,6 +34,18 @@ public class RulesTests : GameTest {
 		Settle();
 		Assert.Equal(message, Game.txtMessages.text);
 		Assert.Equal(new[] { bet, money }, new[] { Bet, Money });
+	}
+
+	[Fact]
+	public void ANaturalAgainstADealerNaturalPushesAndTheNextWinPaysEvenMoney(){
+		Play();
+		Deal(100, 1, 0, 10, 1);
+		Settle();
+		Assert.Equal("Nobody wins.", Game.txtMessages.text);
+		Wait(2);
+		Deal(0, 10, 9, 10, 8);
+		Stand();
+		Assert.Equal(new[] { 200, 900 }, new[] { Bet, Money });
 	}
 
 	[Fact]

@@ -87,7 +87,7 @@ public class TableTests : GameTest {
 	}
 
 	[Fact]
-	public void InsuranceOnAnAcePaysTheBetBack(){
+	public void InsuranceOnAnAcePaysTheBetBackOnlyOnADealerBlackjack(){
 		Play();
 		Deal(100, 10, 7, 1, 10);
 		Assert.True(Game.btnInsuranceYes.activeSelf);
@@ -99,6 +99,15 @@ public class TableTests : GameTest {
 		Stand();
 		Assert.Equal("Dealer Win.", Game.txtMessages.text);
 		Assert.Equal(new[] { 0, 950 }, new[] { Bet, Money });
+		Wait(2);
+		Deal(100, 10, 6, 1, 7);
+		Game.CallInsurance(true);
+		Stand();
+		Assert.Equal(800, Money);
+		Wait(2);
+		Deal(100, 10, 7, 0, 1);
+		Stand();
+		Assert.Equal(700, Money);
 	}
 
 	[Fact]

@@ -328,9 +328,8 @@ public class GameController : MonoBehaviour {
 			AddAutomaticChips();
 		}
 		if(m_state == GameState.DealerWins){
-			if(insurance){
+			if(insurance && Value(m_dealer[0]) + Value(dealerBackCard) == 21){
 				DTTools.Billing.AddCurrencyAmount("money", PlayerPrefs.GetInt("chipsinbet"));
-				insurance = false;
 			}
 			ht = PlayerPrefs.GetInt("chipsinbet");
 			chipsController.RemoveChipsButtons(-1);
@@ -339,6 +338,8 @@ public class GameController : MonoBehaviour {
 			soundController.PlaySound(soundsGame.dealerwin);
 			AddAutomaticChips();
 		}
+		insurance = false;
+		chipsController.playerBlackjack = false;
 		m_state = GameState.Invalid;
 		UpdateButtons();
 		chipsController.CheckButtonChips();
@@ -612,7 +613,7 @@ public class GameController : MonoBehaviour {
 		}
 		var pb = playerScore == 21 && m_player.Count == 2;
 		var db = dealer == 21 && m_dealer.Count == 2;
-		if( pb && !db ){
+		if( pb && !db && dealerBackCardUp ){
 			m_state = GameState.PlayerWins;
 			return true;
 		}
@@ -620,7 +621,7 @@ public class GameController : MonoBehaviour {
 			m_state = GameState.DealerWins;
 			return true; 
 		}
-		if( dealer > 17 ) {
+		if( dealer >= 17 ) {
 			if( playerScore == dealer ){
 				m_state = GameState.NobodyWins;
 				return true;

@@ -59,10 +59,10 @@ public class SettingsController : MonoBehaviour
 		PlayerPrefs.SetFloat("sfx",sliderSFX.value);
 		
 		//SFX
-		menuController.GetComponent<AudioSource>().volume = sliderSFX.value;
+		soundController.GetComponent<AudioSource>().volume = sliderSFX.value;
 		
 		//MUSIC
-		soundController.GetComponent<AudioSource>().volume = sliderMusic.value;
+		menuController.GetComponent<AudioSource>().volume = sliderMusic.value;
 		
 		// AUTOMATIC BET
 		txtAutomaticBet.text = (PlayerPrefs.GetInt("automaticbet") == 1 ) ? "Automatic Bet: On" : "Automatic Bet: Off";
