@@ -192,14 +192,14 @@ public class ChipsController : MonoBehaviour {
 		UpdatePosChips ();
 		for (int i = 0; i < chipsToInst.Count; i++) {
 			UpdatePosChips ();
-			GameObject chipsInst = (GameObject)Instantiate (chipsToInst [i]);
+			GameObject chipsInst = Instantiate (chipsToInst [i]);
 			chipsInst.name = "chip_" + bets [chipsToInstInt [i]].ToString ();
 			chipsInst.transform.SetParent (chipsPointToInstantiate.transform);
 			chipsInst.transform.localPosition = new Vector3 (chipsPointToInstantiate.transform.localPosition.x + chipsPosX, chipsPointToInstantiate.transform.localPosition.y,
 			                                                chipsPointToInstantiate.transform.localPosition.z + chipsPosZ);
 			chipsInst.transform.localScale = new Vector3 (2, 2, 2);
 			if (gameController.automaticBetInstantiate) {
-				GameObject txtT = (GameObject)Instantiate (txtAutomaticBet);
+				GameObject txtT = Instantiate (txtAutomaticBet);
 				txtT.transform.SetParent (chipsInst.transform);
 				txtT.transform.localPosition = new Vector3 (-1.532f, -1.116f, 0.227f);
 			}

@@ -18,7 +18,7 @@ public class DestroyObj : MonoBehaviour {
 	}
 
 	private void DestroyThis(){
-		Destroy (GetComponent<Rigidbody> () as Rigidbody);
+		Destroy (GetComponent<Rigidbody> ());
 		Destroy (this);
 	}
 

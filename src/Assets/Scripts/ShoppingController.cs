@@ -62,7 +62,7 @@ public class ShoppingController : MonoBehaviour
 	{
 		for(int i = 0; i < itens.Length; i++)
 		{
-			GameObject button = Instantiate(buttonLayout,contentPos.position,contentPos.rotation) as GameObject;
+			GameObject button = Instantiate(buttonLayout,contentPos.position,contentPos.rotation);
 			
 			button.transform.SetParent(contentPos);
 			button.transform.localScale = Vector3.one;
