@@ -310,9 +310,7 @@ public class GameController : MonoBehaviour {
 		}
 		if(m_state == GameState.PlayerWins){
 			chipsController.AddChipsOnWin();
-			var winner = PlayerPrefs.GetInt("winners");
-			winner++;
-			PlayerPrefs.SetInt("winners", winner);
+			PlayerPrefs.SetInt("winners", PlayerPrefs.GetInt("winners") + 1);
 
 			DTTools.GameServices.IncrementLeaderboard("LEADERBOARD_TOTAL_MONEY_ID", DTTools.Billing.GetCurrencyAmount("money"));
 			DTTools.GameServices.IncrementLeaderboard("LEADERBOARD_WINNERS_ID", PlayerPrefs.GetInt("winners"));

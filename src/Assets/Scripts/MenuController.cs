@@ -305,9 +305,7 @@ public class MenuController : MonoBehaviour
 		}
 		else
 		{
-			InappController inappController = FindObjectOfType<InappController>();
-			
-			inappController.ShowRewarded();
+			FindObjectOfType<InappController>().ShowRewarded();
 		}
 	}
 
