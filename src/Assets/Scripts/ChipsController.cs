@@ -101,17 +101,17 @@ public class ChipsController : MonoBehaviour {
 	}
 
 	public void AddChipsOnWin(){
-		int chipsD = 0;
+		int winnings = 0;
 		if (playerBlackjack) {
-			chipsD = PlayerPrefs.GetInt ("chipsinbet") + (PlayerPrefs.GetInt ("chipsinbet") / 2);
+			winnings = PlayerPrefs.GetInt ("chipsinbet") + (PlayerPrefs.GetInt ("chipsinbet") / 2);
 			playerBlackjack = false;
 		} else {
-			chipsD = PlayerPrefs.GetInt ("chipsinbet");
+			winnings = PlayerPrefs.GetInt ("chipsinbet");
 		}
 		canClick = true;
-		UpdateBet (chipsD, 0);
-		idChipToAdd = chipsD;
-		gameController.AddExperience (chipsD);
+		UpdateBet (winnings, 0);
+		idChipToAdd = winnings;
+		gameController.AddExperience (winnings);
 		StartCoroutine (AddChips ());
 	}
 
@@ -150,10 +150,10 @@ public class ChipsController : MonoBehaviour {
 			if (idChipToRemove > PlayerPrefs.GetInt ("chipsinbet")) {
 				idChipToRemove = PlayerPrefs.GetInt ("chipsinbet");
 			}
-			int chipsD = PlayerPrefs.GetInt("chipsinbet");
+			int bet = PlayerPrefs.GetInt("chipsinbet");
 			
 			UpdateBet (PlayerPrefs.GetInt ("chipsinbet"), -PlayerPrefs.GetInt ("chipsinbet"));
-			idChipToAdd = chipsD - idChipToRemove;
+			idChipToAdd = bet - idChipToRemove;
 			StartCoroutine (AddChips ());
 		}
 	}
@@ -199,9 +199,9 @@ public class ChipsController : MonoBehaviour {
 			                                                chipsPointToInstantiate.transform.localPosition.z + chipsPosZ);
 			chipsInst.transform.localScale = new Vector3 (2, 2, 2);
 			if (gameController.automaticBetInstantiate) {
-				GameObject txtT = Instantiate (txtAutomaticBet);
-				txtT.transform.SetParent (chipsInst.transform);
-				txtT.transform.localPosition = new Vector3 (-1.532f, -1.116f, 0.227f);
+				GameObject txtAutomatic = Instantiate (txtAutomaticBet);
+				txtAutomatic.transform.SetParent (chipsInst.transform);
+				txtAutomatic.transform.localPosition = new Vector3 (-1.532f, -1.116f, 0.227f);
 			}
 
 			chipsInbet += bets [chipsToInstInt [i]];

@@ -93,36 +93,36 @@ public class GameController : MonoBehaviour {
 
     public void CheckLevel(){
         nextLevel = 2500;
-        var a = PlayerPrefs.GetInt("level") + 1;
-        var b = PlayerPrefs.GetInt("experience");
-        for (int i = 1; i <= a; i++){
+        var level = PlayerPrefs.GetInt("level") + 1;
+        var currentExperience = PlayerPrefs.GetInt("experience");
+        for (int i = 1; i <= level; i++){
             nextLevel = nextLevel * 2;
         }
-		txtLevel.text = a.ToString();
-		txtExperience.text = b.ToString()+ "/" + nextLevel.ToString();
+		txtLevel.text = level.ToString();
+		txtExperience.text = currentExperience.ToString()+ "/" + nextLevel.ToString();
 		sliderLevel.maxValue = nextLevel;
-        sliderLevel.value = b;
+        sliderLevel.value = currentExperience;
     }
 
     public void AddExperience(int experience){
         nextLevel = 2500;
-        var a = PlayerPrefs.GetInt("level") + 1;
-        var b = PlayerPrefs.GetInt("experience") + experience;
-        for (int i = 1; i <= a; i++){
+        var level = PlayerPrefs.GetInt("level") + 1;
+        var currentExperience = PlayerPrefs.GetInt("experience") + experience;
+        for (int i = 1; i <= level; i++){
             nextLevel = nextLevel * 2;
         }
-        if (b >= nextLevel){
-            b -= nextLevel;
-            PlayerPrefs.SetInt("level", a);
-            PlayerPrefs.SetInt("experience", b);
-            var c = nextLevel / 10;
+        if (currentExperience >= nextLevel){
+            currentExperience -= nextLevel;
+            PlayerPrefs.SetInt("level", level);
+            PlayerPrefs.SetInt("experience", currentExperience);
+            var prize = nextLevel / 10;
 			panelLevelUp.SetActive(true);
-			txtLevelUp.text = "Tier Up to " + (a + 1) + "!\nYou win " + c + " Chips for free!";
-			DTTools.Billing.AddCurrencyAmount("money", c);
+			txtLevelUp.text = "Tier Up to " + (level + 1) + "!\nYou win " + prize + " Chips for free!";
+			DTTools.Billing.AddCurrencyAmount("money", prize);
             CheckTextChips();
             AddExperience(0);
         }else{
-            PlayerPrefs.SetInt("experience", b);
+            PlayerPrefs.SetInt("experience", currentExperience);
         }
         CheckLevel();
     }
@@ -131,12 +131,12 @@ public class GameController : MonoBehaviour {
 	public void TableItem(){
 		if(PlayerPrefs.GetString("tableitem") != string.Empty){
 			Destroy(itemTable);
-			GameObject ss = Instantiate(Resources.Load("itens/" + PlayerPrefs.GetString("tableitem"), typeof(GameObject))) as GameObject;
-			ss.transform.SetParent(itemPosSpawn);
-			ss.transform.localScale = Vector3.one;
-			ss.transform.localPosition = Vector3.zero;
-			ss.transform.localRotation = Quaternion.Euler(0.0f, 0.0f, 0.0f);
-			itemTable = ss;
+			GameObject item = Instantiate(Resources.Load("itens/" + PlayerPrefs.GetString("tableitem"), typeof(GameObject))) as GameObject;
+			item.transform.SetParent(itemPosSpawn);
+			item.transform.localScale = Vector3.one;
+			item.transform.localPosition = Vector3.zero;
+			item.transform.localRotation = Quaternion.Euler(0.0f, 0.0f, 0.0f);
+			itemTable = item;
 		}
 	}
 
@@ -163,13 +163,13 @@ public class GameController : MonoBehaviour {
 	public void CallDoubleDown(){
 		if(!doubleDown){
 			doubleDown = true;
-			int xx = 0;
+			int doubleBet = 0;
 			if(DTTools.Billing.GetCurrencyAmount("money") >= PlayerPrefs.GetInt("chipsinbet")){
-				xx = PlayerPrefs.GetInt("chipsinbet");
+				doubleBet = PlayerPrefs.GetInt("chipsinbet");
 			}else{
-				xx = DTTools.Billing.GetCurrencyAmount("money");
+				doubleBet = DTTools.Billing.GetCurrencyAmount("money");
 			}
-			chipsController.UpdateBet(-xx,xx);
+			chipsController.UpdateBet(-doubleBet,doubleBet);
 			HitPlayer();
 			OnButtonStop();
 		}
@@ -184,8 +184,8 @@ public class GameController : MonoBehaviour {
 
 	public void CallInsurance(bool action){
 		if(action){
-			int xx = PlayerPrefs.GetInt("chipsinbet")/2;
-			chipsController.UpdateBet(-xx,0);
+			int insuranceBet = PlayerPrefs.GetInt("chipsinbet")/2;
+			chipsController.UpdateBet(-insuranceBet,0);
             insurance = true;
 		}
 		m_state = GameState.Started;
@@ -289,8 +289,8 @@ public class GameController : MonoBehaviour {
 	#endregion
 
 	void NewSuffle(){
-		int xx = 13 * PlayerPrefs.GetInt("decks");
-		if(Deck.PopCount() < xx){
+		int minimumCards = 13 * PlayerPrefs.GetInt("decks");
+		if(Deck.PopCount() < minimumCards){
 			Deck.Reset();
 			Deck.Shuffle();
 			panelDealerShuffling.SetActive(true);
@@ -299,7 +299,7 @@ public class GameController : MonoBehaviour {
 
 	void FinalizeGame(){
 
-		int ht = 0;
+		int bet = 0;
 		firstTurn = false;
 		doubleDown = false;
 		dealerCard = 0;
@@ -319,9 +319,9 @@ public class GameController : MonoBehaviour {
 			soundController.PlaySound(soundsGame.youwin);
 		}
 		if(m_state == GameState.Surrender){
-			ht = PlayerPrefs.GetInt("chipsinbet");
+			bet = PlayerPrefs.GetInt("chipsinbet");
 			chipsController.RemoveChipsButtons(-1);
-			chipsController.UpdateBet(-ht+(ht/2),0);
+			chipsController.UpdateBet(-bet+(bet/2),0);
 			txtMessages.text = "Surrender";
 			AddAutomaticChips();
 		}
@@ -329,9 +329,9 @@ public class GameController : MonoBehaviour {
 			if(insurance && Value(m_dealer[0]) + Value(dealerBackCard) == 21){
 				DTTools.Billing.AddCurrencyAmount("money", PlayerPrefs.GetInt("chipsinbet"));
 			}
-			ht = PlayerPrefs.GetInt("chipsinbet");
+			bet = PlayerPrefs.GetInt("chipsinbet");
 			chipsController.RemoveChipsButtons(-1);
-			chipsController.UpdateBet(-ht,0);
+			chipsController.UpdateBet(-bet,0);
 			txtMessages.text = "Dealer Win.";
 			soundController.PlaySound(soundsGame.dealerwin);
 			AddAutomaticChips();

@@ -136,26 +136,26 @@ public class InappController : MonoBehaviour {
     }
 
 	public string[] titles(string id){	
-		string[] ss = new string[2] {string.Empty,string.Empty};
+		string[] texts = new string[2] {string.Empty,string.Empty};
         if (id == "removeads"){
-            ss[0] = "Premium Club - no more Ads!";
-            ss[1] = "Join now our Premium Club and remove all in-game ads!";
+            texts[0] = "Premium Club - no more Ads!";
+            texts[1] = "Join now our Premium Club and remove all in-game ads!";
         }else if (id == "chips10000"){
-			ss[0] = "10K";
-			ss[1] = "10K";
+			texts[0] = "10K";
+			texts[1] = "10K";
 		}else if (id == "chips25000"){
-			ss[0] = "25K";
-			ss[1] = "30K";
+			texts[0] = "25K";
+			texts[1] = "30K";
 		}else if (id == "chips50000"){
-			ss[0] = "50K";
-			ss[1] = "75K";
+			texts[0] = "50K";
+			texts[1] = "75K";
 		}else if (id == "chips100000"){
-			ss[0] = "100K";
-			ss[1] = "175K";
+			texts[0] = "100K";
+			texts[1] = "175K";
 		}else if (id == "chips250000"){
-			ss[0] = "250K";
-			ss[1] = "500K";
+			texts[0] = "250K";
+			texts[1] = "500K";
 		}
-		return ss;
+		return texts;
 	}
 }

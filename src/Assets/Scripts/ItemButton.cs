@@ -20,15 +20,15 @@ public class ItemButton : MonoBehaviour {
 
     public void OnButtonClicked(){
         Destroy(shoppingController.spawnPos.transform.GetChild(0).gameObject);
-        GameObject ss = Instantiate<GameObject>(shoppingController.itens[idItem], Vector3.zero, Quaternion.Euler(0.0f, 0.0f, 0.0f));
-        ss.name = shoppingController.itens[idItem].name;
-        ss.transform.SetParent(shoppingController.spawnPos);
-        ss.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
-        ss.transform.localPosition = Vector3.zero;
-        ss.transform.localRotation = shoppingController.spawnPos.localRotation;
-        ItemInfo itemInfo = ss.GetComponent<ItemInfo>();
+        GameObject item = Instantiate<GameObject>(shoppingController.itens[idItem], Vector3.zero, Quaternion.Euler(0.0f, 0.0f, 0.0f));
+        item.name = shoppingController.itens[idItem].name;
+        item.transform.SetParent(shoppingController.spawnPos);
+        item.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
+        item.transform.localPosition = Vector3.zero;
+        item.transform.localRotation = shoppingController.spawnPos.localRotation;
+        ItemInfo itemInfo = item.GetComponent<ItemInfo>();
 
-        shoppingController.itemNameSelected = ss.name;
+        shoppingController.itemNameSelected = item.name;
         menuController.txtFootHelp.text = itemInfo.itemDescriptions;
         if (PlayerPrefs.GetInt(txtName.text) == 0){
             shoppingController.txtPrice.text = "BUY: " + itemInfo.itemPrice.ToString() + " CHIPS";
