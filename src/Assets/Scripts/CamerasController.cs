@@ -29,7 +29,7 @@ public class CamerasController : MonoBehaviour {
 		cameraGame.transform.SetParent (camsPos [pos]);
 		cameraGame.transform.localScale = Vector3.one;
 		cameraGame.transform.localPosition = Vector3.zero;
-		cameraGame.transform.localRotation = Quaternion.Euler (0, 0, 0);
+		cameraGame.transform.localRotation = Quaternion.identity;
 
 	}
 }

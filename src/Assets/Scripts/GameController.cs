@@ -135,7 +135,7 @@ public class GameController : MonoBehaviour {
 			item.transform.SetParent(itemPosSpawn);
 			item.transform.localScale = Vector3.one;
 			item.transform.localPosition = Vector3.zero;
-			item.transform.localRotation = Quaternion.Euler(0.0f, 0.0f, 0.0f);
+			item.transform.localRotation = Quaternion.identity;
 			itemTable = item;
 		}
 	}

@@ -20,7 +20,7 @@ public class ItemButton : MonoBehaviour {
 
     public void OnButtonClicked(){
         Destroy(shoppingController.spawnPos.transform.GetChild(0).gameObject);
-        GameObject item = Instantiate<GameObject>(shoppingController.itens[idItem], Vector3.zero, Quaternion.Euler(0.0f, 0.0f, 0.0f));
+        GameObject item = Instantiate<GameObject>(shoppingController.itens[idItem], Vector3.zero, Quaternion.identity);
         item.name = shoppingController.itens[idItem].name;
         item.transform.SetParent(shoppingController.spawnPos);
         item.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
